@@ -1,0 +1,4 @@
+namespace Codice.I3.Tree
+{
+	public delegate void HeaderMenuEventHandler(object sender);
+}

@@ -1,0 +1,12 @@
+namespace Codice.I3.Tree
+{
+	#region enum TreeRenderMode
+
+	public enum TreeRenderMode
+	{
+		Standard,
+		Custom,
+		ListViewMode
+	}
+	#endregion
+}

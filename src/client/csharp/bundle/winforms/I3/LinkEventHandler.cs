@@ -1,0 +1,4 @@
+namespace Codice.I3
+{
+	public delegate void LinkEventHandler(object sender, string linkContent);
+}

@@ -1,0 +1,138 @@
+using System.Text;
+using System.Drawing;
+
+namespace Codice.I3
+{
+	public class I3WikiTextRenderer : I3TextRenderer
+	{
+		public I3WikiTextRenderer(string text,Font font) : base(text,font)
+		{
+		}
+
+		enum State
+		{
+			RegularText,
+			OpeningLink,
+			LinkContent,
+			LinkText,
+			ClosingLink,
+		}
+
+		State mSt = State.RegularText;
+
+		Brush mRegularBrush = Brushes.Black;
+		Brush mLinkBrush = Brushes.DodgerBlue;
+		StringBuilder mCurrentLink = new StringBuilder();
+		StringBuilder mCurrentWord = new StringBuilder();
+
+		bool mLastWasSpace = false;
+
+
+		protected override void UpdateSections(Graphics g)
+		{
+			if (mText==null || mText == "")
+				return;
+			
+			foreach (char c in mText)
+			{
+				ProcessChar(g,c);
+			}
+
+			PushCurrent(g);
+		}
+
+		void ProcessChar(Graphics g,char c)
+		{ 
+			switch (c)
+			{
+
+				// these characters break text into words
+				case ' ':
+				case '\t':
+				
+					if (!mLastWasSpace)
+						PushCurrent(g);
+					mCurrentWord.Append(c);
+					mLastWasSpace = true;
+					break;
+
+				case '\r':
+					break;
+
+				// break line
+				case '\n' :
+					PushCurrent(g);
+					DoNewLine(g);
+					break;
+
+				// link one character
+				case '[':
+					if (mSt == State.OpeningLink)
+					{
+						// link open
+						PushCurrent(g);
+						mSt = State.LinkContent;
+					}
+					else if (mSt == State.RegularText)
+					{
+						mSt = State.OpeningLink;
+					}
+					
+
+					mLastWasSpace = false;
+					break;
+
+				case ']':
+					// closing link
+					if (mSt == State.ClosingLink)
+					{
+						PushCurrent(g);
+
+						mCurrentLink = new StringBuilder();
+						mSt = State.RegularText;
+					}
+					else if (mSt == State.LinkText)
+						mSt = State.ClosingLink;
+					else
+						mCurrentWord.Append(c);
+
+					mLastWasSpace = false;
+					break;
+
+				case '|':
+					if (mSt == State.LinkContent)
+						mSt = State.LinkText;
+					else
+						mCurrentWord.Append(c);
+
+					mLastWasSpace = false;
+					break;
+				default :
+					if (mSt == State.LinkContent)
+						mCurrentLink.Append(c);
+					else if (mSt == State.OpeningLink)
+					{
+						mSt = State.RegularText;
+						mCurrentWord.Append('[');
+						mCurrentWord.Append(c);
+					}
+					else
+						mCurrentWord.Append(c);
+
+					mLastWasSpace = false;
+					break;
+					
+			}
+		}
+
+		void PushCurrent(Graphics g)
+		{
+			string link = mCurrentLink.ToString();
+			bool islink = mSt == State.LinkText || mSt == State.ClosingLink;
+			PushContent(g,mCurrentWord.ToString(),islink?mLinkFont:mBaseFont,
+				islink?mLinkBrush:mRegularBrush,link=="" ? null : link);
+			mCurrentWord = new StringBuilder();
+		}
+
+	}
+}
