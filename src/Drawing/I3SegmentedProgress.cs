@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Design;
 using System.Windows.Forms;
+using static Codice.I3.I3Control;
 
 namespace Codice.I3.CircularProgress
 {

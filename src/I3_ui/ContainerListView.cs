@@ -393,3 +393,30 @@ namespace Codice.I3.Tree
 		}
 	}
 }
+
+namespace Codice.I3.Tree
+{
+	/// <summary>
+	/// A list view control with a collection of column headers.
+	/// </summary>
+	public class ContainerListView : Control
+	{
+		public ContainerListView()
+		{
+			columns = new ColumnHeaderCollection();
+		}
+
+		[System.ComponentModel.Category("Data")]
+		[System.ComponentModel.Description("The column headers of the list view.")]
+		[System.ComponentModel.DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
+		public ColumnHeaderCollection Columns
+		{
+			get
+			{
+				return columns;
+			}
+		}
+
+		protected ColumnHeaderCollection columns;
+	}
+}

@@ -192,13 +192,13 @@ namespace Codice.I3
 		protected virtual void InitGlyphs()
 		{
 			ResourceManager resources = new ResourceManager(this.GetType());
-			mGlyphs[(int)I3Glyph.AttachButtonGlyph] = (Image)resources.GetObject("AttachButtonImage");
-			mGlyphs[(int)I3Glyph.DettachButtonGlyph] = (Image)resources.GetObject("DettachButtonImage");
-			mGlyphs[(int)I3Glyph.MaximizeButtonGlyph] = (Image)resources.GetObject("MaximizeButtonImage");
-			mGlyphs[(int)I3Glyph.AttachActiveButtonGlyph] = (Image)resources.GetObject("AttachButtonImage");
-			mGlyphs[(int)I3Glyph.AttachClickedButtonGlyph] = (Image)resources.GetObject("AttachButtonImage");
-			mGlyphs[(int)I3Glyph.DettachMouseOverButtonGlyph] = (Image)resources.GetObject("DettachButtonImage");
-			mGlyphs[(int)I3Glyph.CloseButtonGlyph] = (Image)resources.GetObject("CloseButtonImage");
+			mGlyphs[(int)I3Glyph.ButtonAttach] = (Image)resources.GetObject("AttachButtonImage");
+			mGlyphs[(int)I3Glyph.ButtonUnattach] = (Image)resources.GetObject("DettachButtonImage");
+			mGlyphs[(int)I3Glyph.ButtonMaximize] = (Image)resources.GetObject("MaximizeButtonImage");
+			mGlyphs[(int)I3Glyph.ButtonAttach] = (Image)resources.GetObject("AttachButtonImage");
+			mGlyphs[(int)I3Glyph.ButtonAttach] = (Image)resources.GetObject("AttachButtonImage");
+			mGlyphs[(int)I3Glyph.ButtonUnattach] = (Image)resources.GetObject("DettachButtonImage");
+			mGlyphs[(int)I3Glyph.ButtonClose] = (Image)resources.GetObject("CloseButtonImage");
 		}
 		public override Image GetGlyph( I3Glyph glyph )
 		{

@@ -1,0 +1,8 @@
+using System;
+
+namespace Codice.I3.Tree
+{
+	public class ItemsChangedEventArgs : EventArgs
+	{
+	}
+}
