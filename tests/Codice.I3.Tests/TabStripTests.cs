@@ -237,7 +237,7 @@ namespace Codice.I3.Tests
             Assert.Same(kept, items[0]);
             items.Clear();
             Assert.Empty(items);
-            Assert.Equal(new object[] { "removed kept", "removed a", "removed kept", "removed c" }, container.Calls.ToArray());
+            Assert.Equal(new object[] { "removed kept", "removed a", "changed", "changed", "removed kept", "removed c" }, container.Calls.ToArray());
         }
 
         [Fact]
