@@ -404,6 +404,12 @@ namespace Codice.I3.Tree
 		public ContainerListView()
 		{
 			columns = new ColumnHeaderCollection();
+			columns.WidthResized += new EventHandler(OnColumnWidthResized);
+		}
+
+		private void OnColumnWidthResized(object sender, EventArgs e)
+		{
+			Invalidate();
 		}
 
 		[System.ComponentModel.Category("Data")]

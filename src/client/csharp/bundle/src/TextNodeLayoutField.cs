@@ -302,7 +302,7 @@ namespace Codice.I3.Tree
 		/// <param name="width">Width to constrain the measurement of the text.</param>
 		public override int GetHeight(Graphics g, TreeListView parent, TreeListNode node, int width)
 		{
-			return GetHeight(g, TextFont, GetText(parent, node), width);
+			return GetHeight(g, TextFont != null ? TextFont : parent.Font, GetText(parent, node), width);
 		}
 		#endregion
 
@@ -615,8 +615,8 @@ namespace Codice.I3.Tree
 				Rectangle imageRect;
 				if (Size.Height > 0 && Size.Width > 0)
 				{
-					imageRect				= new Rectangle(Location.X, RenderY, Size.Width, Size.Height);
-					g.DrawImage(image, Location.X, RenderY, Size.Width, Size.Height);
+					imageRect				= new Rectangle(rect.X + Location.X, rect.Y + RenderY, Size.Width, Size.Height);
+					g.DrawImage(image, rect.X + Location.X, rect.Y + RenderY, Size.Width, Size.Height);
 				}
 				else
 				{
