@@ -13,6 +13,9 @@ namespace Codice.I3
 
 		string mCurrentLink;
 
+		Brush mRegularBrush = Brushes.Black;
+		Brush mLinkBrush = Brushes.DodgerBlue;
+
 		StringBuilder mCurrentWord = new StringBuilder();
 		StringBuilder mCurrentTag = new StringBuilder();
 
@@ -30,6 +33,8 @@ namespace Codice.I3
 			{
 				ProcessChar(g,c);
 			}
+
+			PushCurrent(g);
 		}
 
 		void ProcessChar(Graphics g,char c)
@@ -48,9 +53,16 @@ namespace Codice.I3
 					}
 
 					if (mState == States.TagAttribute)
+					{
+						mCurrentWord = new StringBuilder();
 						break ;
+					}
 
-					PushChar(c);					
+					if (mState == States.RegularText)
+						PushCurrent(g);
+
+					if (mState == States.RegularText || mState == States.TagAttValue)
+						PushChar(c);
 					break;
 
 				case '\r':
@@ -61,14 +73,20 @@ namespace Codice.I3
 					break;
 
 				case '<' :
+					PushCurrent(g);
 					mState = States.OpeningTag;
 					break;
 				case '/' :
 					if (mState == States.OpeningTag)
 						mState = States.ClosingTag;
+					else if (mState == States.RegularText || mState == States.TagAttValue)
+						PushChar(c);
 					break;
 
 				case '>' :
+					if (mState == States.ClosingTag)
+						mCurrentLink = null;
+					mCurrentWord = new StringBuilder();
 					mState = States.RegularText;
 					break;
 
@@ -80,23 +98,32 @@ namespace Codice.I3
 
 						if (p == "href")
 							mState = States.TagBeginValue;
+
+						mCurrentWord = new StringBuilder();
 					}
 					break;
 
 				case '"' :
 					if (mState == States.TagBeginValue)
+					{
+						mState = States.TagAttValue;
 						break;
+					}
 
 					if (mState == States.TagAttValue)
 					{
 						mCurrentLink = mCurrentWord.ToString();
+						mCurrentWord = new StringBuilder();
 						mState = States.TagAttribute;
 					}
 					break;
 
 				
 				default :
-					PushChar(c);		
+					if (mState == States.OpeningTag)
+						mCurrentTag.Append(c);
+					else if (mState != States.ClosingTag && mState != States.TagBeginValue)
+						PushChar(c);
 					break;
 					
 			}
@@ -113,6 +140,17 @@ namespace Codice.I3
 		protected void PushChar(char c)
 		{
 			mCurrentWord.Append(c);
+		}
+
+		void PushCurrent(Graphics g)
+		{
+			if (mCurrentWord.Length == 0)
+				return;
+
+			bool islink = mCurrentLink != null;
+			PushContent(g,mCurrentWord.ToString(),islink?mLinkFont:mBaseFont,
+				islink?mLinkBrush:mRegularBrush,mCurrentLink);
+			mCurrentWord = new StringBuilder();
 		}
 	}
 }
