@@ -499,7 +499,7 @@ namespace Codice.I3
 				{
 					mCloseButton_Click(null,null);
 				}
-				else if (mCaptionBarRectangle.Contains(e.Y,e.Y))
+				else if (mCaptionBarRectangle.Contains(e.X,e.Y))
 				{
 					OnMaximize();
 				}
