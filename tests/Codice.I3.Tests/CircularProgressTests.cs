@@ -35,15 +35,6 @@ namespace Codice.I3.Tests
             return bmp;
         }
 
-        static bool SamePixels(Bitmap a, Bitmap b)
-        {
-            for (int y = 0; y < a.Height; y++)
-                for (int x = 0; x < a.Width; x++)
-                    if (a.GetPixel(x, y) != b.GetPixel(x, y))
-                        return false;
-            return true;
-        }
-
         [Fact]
         public void ProgressValueMovesTheProgressLayersAndThePercentText()
         {
@@ -63,14 +54,14 @@ namespace Codice.I3.Tests
                 Assert.True(leading.Shape.IsVisible(179, 104));
                 using (Bitmap drawn = PaintLayer(percent))
                 using (Bitmap expected = PaintText("25", percent.Font))
-                    Assert.True(SamePixels(expected, drawn));
+                    Assert.True(TextRendererTests.SamePixels(expected, drawn));
 
                 bar.ProgressValue = 750;
                 Assert.True(texture.Shape.IsVisible(50, 150));
                 Assert.False(texture.Shape.IsVisible(50, 50));
                 using (Bitmap drawn = PaintLayer(percent))
                 using (Bitmap expected = PaintText("75", percent.Font))
-                    Assert.True(SamePixels(expected, drawn));
+                    Assert.True(TextRendererTests.SamePixels(expected, drawn));
 
                 using (Bitmap bmp = new Bitmap(200, 200))
                     bar.DrawToBitmap(bmp, new Rectangle(0, 0, 200, 200));

@@ -23,7 +23,7 @@ namespace Codice.I3.Tests
             return bmp;
         }
 
-        static bool SamePixels(Bitmap a, Bitmap b)
+        internal static bool SamePixels(Bitmap a, Bitmap b)
         {
             for (int y = 0; y < a.Height; y++)
                 for (int x = 0; x < a.Width; x++)
