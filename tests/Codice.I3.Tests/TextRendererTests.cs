@@ -34,11 +34,7 @@ namespace Codice.I3.Tests
 
         static bool HasColor(Bitmap bmp, Color color)
         {
-            for (int y = 0; y < bmp.Height; y++)
-                for (int x = 0; x < bmp.Width; x++)
-                    if (bmp.GetPixel(x, y).ToArgb() == color.ToArgb())
-                        return true;
-            return false;
+            return WindowPanelTests.InkIn(bmp, new Rectangle(Point.Empty, bmp.Size), color);
         }
 
         /// <summary>

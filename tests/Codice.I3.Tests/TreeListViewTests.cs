@@ -64,9 +64,7 @@ namespace Codice.I3.Tests
             ArrayList clicks = new ArrayList();
             LinkNodeLayoutField link = new LinkNodeLayoutField(150, 2, 0, "open", null, Brushes.Blue,
                 (field, node) => clicks.Add(new object[] { field, node }));
-            Bitmap red = new Bitmap(10, 10);
-            using (Graphics g = Graphics.FromImage(red))
-                g.Clear(Color.Red);
+            Bitmap red = ButtonTests.Solid(Color.Red);
             view.NodeLayout.Add(name);
             view.NodeLayout.Add(link);
             view.NodeLayout.Add(new ImageNodeLayoutField(250, 2, red, -1, null, 10, 10));

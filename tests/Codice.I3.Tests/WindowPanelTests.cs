@@ -154,9 +154,7 @@ namespace Codice.I3.Tests
         {
             TestWindowPanel panel = new TestWindowPanel();
             BaseTheme theme = ThemeManager.Get();
-            Bitmap red = new Bitmap(16, 16);
-            using (Graphics g = Graphics.FromImage(red))
-                g.Clear(Color.Red);
+            Bitmap red = ButtonTests.Solid(Color.Red, 16);
             panel.CaptionVisible = true;
             panel.Caption = "Window title";
             panel.CaptionImage = red;
@@ -194,7 +192,7 @@ namespace Codice.I3.Tests
             }
         }
 
-        static bool InkIn(Bitmap bmp, Rectangle area, Color color)
+        internal static bool InkIn(Bitmap bmp, Rectangle area, Color color)
         {
             for (int y = area.Top; y < area.Bottom; y++)
                 for (int x = area.Left; x < area.Right; x++)
@@ -231,10 +229,7 @@ namespace Codice.I3.Tests
             Panel target = new Panel();
             target.BackColor = Color.Red;
             I3OverlayAnimation overlay = new I3OverlayAnimation();
-            Bitmap image = new Bitmap(20, 20);
-            using (Graphics g = Graphics.FromImage(image))
-                g.Clear(Color.Lime);
-            overlay.Image = image;
+            overlay.Image = ButtonTests.Solid(Color.Lime, 20);
             overlay.Caption = "Loading";
             overlay.TargetControl = target;
             overlay.Visible = false;
