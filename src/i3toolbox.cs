@@ -204,6 +204,8 @@ namespace Codice.I3
 
 			UpdateControlLocation(mSelectedIndex);
 
+			Invalidate();
+
 			return true;
 		}
 	}

@@ -138,7 +138,7 @@ namespace Codice.I3.CircularProgress
         {
             this.InitializeComponent();
  
-            mForeBrush = new System.Drawing.Drawing2D.LinearGradientBrush(new Rectangle(0, 0, 1, mRadius * 2),
+            mForeBrush = new System.Drawing.Drawing2D.LinearGradientBrush(GetOuterRectangle(),
                 System.Drawing.Color.FromArgb(245, 189, 115),
                 System.Drawing.Color.FromArgb(137, 81,  7),
                 90);

@@ -117,6 +117,18 @@ namespace Codice.I3.Tests
                 progress.CurrentSegmentCaption = "Configure";
                 Assert.Equal("Configure", caption.Text);
 
+                // running, before Finish: the outer and inner arcs reach the screen
+                using (Form form = ButtonTests.Show(progress, new Rectangle(0, 0, 200, 200)))
+                using (Bitmap screen = new Bitmap(200, 200))
+                {
+                    progress.Refresh();
+                    using (Graphics g = Graphics.FromImage(screen))
+                        g.CopyFromScreen(progress.PointToScreen(Point.Empty), Point.Empty, screen.Size);
+                    Assert.True(Orange(screen.GetPixel(100, 195)));
+                    Assert.True(Orange(screen.GetPixel(119, 28)));
+                    form.Controls.Remove(progress);
+                }
+
                 progress.Finish(Color.Green, Color.DarkGreen);
                 LinearGradientBrush finish = (LinearGradientBrush)((BaseDrawingLayer)progress.Layers[1]).Brush;
                 Assert.Equal(Color.Green.ToArgb(), finish.LinearColors[0].ToArgb());
@@ -125,6 +137,11 @@ namespace Codice.I3.Tests
                 using (Bitmap bmp = new Bitmap(200, 200))
                     progress.DrawToBitmap(bmp, new Rectangle(0, 0, 200, 200));
             }
+        }
+
+        static bool Orange(Color c)
+        {
+            return c.R > c.G && c.G > c.B && c.R - c.B > 100;
         }
 
         [Fact]

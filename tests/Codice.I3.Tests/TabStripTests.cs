@@ -25,6 +25,11 @@ namespace Codice.I3.Tests
         class TestToolBox : I3ToolBox
         {
             public bool Key(Keys key) { return ProcessDialogKey(key); }
+            public void ClickAt(int x, int y)
+            {
+                OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+                OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            }
         }
 
         class Container : ITabItemCollectionContainer
@@ -273,6 +278,14 @@ namespace Codice.I3.Tests
                 box.Items.RemoveAt(2);
                 Assert.Equal(1, box.SelectedIndex);
                 Assert.True(box.Controls.Contains(second));
+
+                // an item after the selected one: its row, at the bottom, goes with it
+                box.Items.Add(new TabItem("Last", null));
+                box.Update();
+                box.Items.RemoveAt(2);
+                box.Update();
+                box.ClickAt(10, 300 - box.ItemHeight / 2);
+                Assert.Equal(1, box.SelectedIndex);
             }
         }
     }
