@@ -70,6 +70,11 @@ namespace Codice.I3
 
 				// break line
 				case '\n' :
+					if (mState == States.RegularText)
+					{
+						PushCurrent(g);
+						DoNewLine(g);
+					}
 					break;
 
 				case '<' :
@@ -84,6 +89,11 @@ namespace Codice.I3
 					break;
 
 				case '>' :
+					if (mState == States.RegularText)
+					{
+						PushChar(c);
+						break;
+					}
 					if (mState == States.ClosingTag)
 						mCurrentLink = null;
 					mCurrentWord = new StringBuilder();
@@ -101,6 +111,8 @@ namespace Codice.I3
 
 						mCurrentWord = new StringBuilder();
 					}
+					else if (mState == States.RegularText || mState == States.TagAttValue)
+						PushChar(c);
 					break;
 
 				case '"' :
@@ -116,6 +128,8 @@ namespace Codice.I3
 						mCurrentWord = new StringBuilder();
 						mState = States.TagAttribute;
 					}
+					else if (mState == States.RegularText)
+						PushChar(c);
 					break;
 
 				

@@ -115,9 +115,14 @@ namespace Codice.I3.Tests
             using (Bitmap wiki = Render(new I3WikiTextRenderer("either/or bold", Font), wide))
                 Assert.True(SamePixels(wiki, html));
 
-            I3HtmlTextRenderer link = new I3HtmlTextRenderer("<a title=\"t\" href=\"a/b\">go</a>", Font);
+            // '=', quotes, '>' and new lines are plain text outside a tag
+            using (Bitmap html = Render(new I3HtmlTextRenderer("Size <b>w=80</b> is \"wide\",\nso 5>3", Font), wide))
+            using (Bitmap wiki = Render(new I3WikiTextRenderer("Size w=80 is \"wide\",\nso 5>3", Font), wide))
+                Assert.True(SamePixels(wiki, html));
+
+            I3HtmlTextRenderer link = new I3HtmlTextRenderer("<a title=\"t\" href=\"a/b\">go</a> <a href=\"page?id=3\">page</a>", Font);
             Render(link, wide).Dispose();
-            Assert.Equal(new object[] { "a/b" }, LinksAlongFirstLine(link).ToArray());
+            Assert.Equal(new object[] { "a/b", "page?id=3" }, LinksAlongFirstLine(link).ToArray());
         }
 
         class TestLabel : I3ExtendedLabel
