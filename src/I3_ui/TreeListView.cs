@@ -62,18 +62,16 @@ namespace Codice.I3.Tree
 		}
 
 		/// <summary>
-		/// Height of a node: the bottom of its lowest field plus the largest growth.
+		/// Height of a node: the bottom of its lowest field.
 		/// </summary>
 		protected int GetNodeHeight(Graphics g, TreeListNode node)
 		{
 			int height = 0;
-			int growth = 0;
 			foreach (TreeNodeLayoutField field in nodeLayout)
 			{
 				height = Math.Max(height, field.GetY(g, this, node) + field.GetHeight(g, this, node, Width));
-				growth = Math.Max(growth, field.GetGrowth(g, this, node, Width));
 			}
-			return height + growth;
+			return height;
 		}
 
 		protected override void OnPaint(PaintEventArgs e)

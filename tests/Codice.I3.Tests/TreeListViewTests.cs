@@ -100,6 +100,18 @@ namespace Codice.I3.Tests
                 view.ClickAt(290, 190);
                 Assert.Single(clicks);
             }
+
+            // a layout of links alone: one link a node, each below the one before
+            TreeListView linkView = new TreeListView();
+            LinkNodeLayoutField only = new LinkNodeLayoutField(0, 0, 0, "open", null, Brushes.Blue);
+            linkView.NodeLayout.Add(only);
+            using (Form form = Show(linkView, new Item("a", 0), new Item("b", 0), new Item("c", 0)))
+            {
+                ArrayList onlyLinks = RectsOf(linkView, only);
+                Assert.Equal(3, onlyLinks.Count);
+                Assert.True(((Rectangle)onlyLinks[1]).Y >= ((Rectangle)onlyLinks[0]).Bottom);
+                Assert.True(((Rectangle)onlyLinks[2]).Y >= ((Rectangle)onlyLinks[1]).Bottom);
+            }
         }
 
         [Fact]
@@ -165,6 +177,17 @@ namespace Codice.I3.Tests
             }
         }
 
+        static Rectangle InkBounds(Bitmap bmp, Rectangle area)
+        {
+            int background = ThemeManager.Get().GetThemeColor(ThemeColor.TreeBackground).ToArgb();
+            Rectangle ink = Rectangle.Empty;
+            for (int y = area.Top; y < area.Bottom; y++)
+                for (int x = area.Left; x < area.Right; x++)
+                    if (bmp.GetPixel(x, y).ToArgb() != background)
+                        ink = ink.IsEmpty ? new Rectangle(x, y, 1, 1) : Rectangle.Union(ink, new Rectangle(x, y, 1, 1));
+            return ink;
+        }
+
         static Rectangle InkOutside(Bitmap bmp, Color background, int fromX)
         {
             for (int y = 0; y < 20; y++)
@@ -222,22 +245,28 @@ namespace Codice.I3.Tests
         public void MultiLineTextGrowsItsNode()
         {
             TreeListView view = new TreeListView();
-            MultiLineTextLayoutField text = new MultiLineTextLayoutField(0, 0, 0, 20, null, null, null, "Name", view.Font);
+            // no text font: the view's
+            MultiLineTextLayoutField text = new MultiLineTextLayoutField(4, 2, 120, 15, null, null, null, "Name", null);
             TextNodeLayoutField marker = new TextNodeLayoutField(0, 0, "x", null, null, null, null);
             MultiLineTextLayoutField2 fixedHeight = new MultiLineTextLayoutField2(0, 0, 100, 40, null, null, "fixed", null, null);
             view.NodeLayout.Add(text);
             view.NodeLayout.Add(marker);
 
-            string longText = string.Join(" ", new string[80]).Replace(" ", "word ");
+            string longText = string.Join(" ", new string[21]).Replace(" ", "word ");
             using (Form form = Show(view, new Item(longText, 0), new Item("short", 0)))
             using (Graphics g = view.CreateGraphics())
+            using (Bitmap bmp = new Bitmap(300, 200))
             {
-                int growth = text.GetGrowth(g, view, view.Nodes[0], view.Width);
-                Assert.True(growth > 20);
+                Assert.True(text.GetGrowth(g, view, view.Nodes[0], view.Width) > 20);
                 Assert.Equal(0, text.GetGrowth(g, view, view.Nodes[1], view.Width));
 
-                ArrayList markers = RectsOf(view, marker);
-                Assert.True(((Rectangle)markers[1]).Y >= growth);
+                // the text wraps in the field's width and the next node starts right below it
+                int next = ((Rectangle)RectsOf(view, marker)[1]).Y;
+                view.DrawToBitmap(bmp, new Rectangle(0, 0, 300, 200));
+                Rectangle ink = InkBounds(bmp, new Rectangle(10, 0, 290, next));
+                Assert.True(ink.Right <= 4 + 120);
+                Assert.True(ink.Bottom > 40 && ink.Bottom <= next && ink.Bottom > next - 6);
+
                 Assert.Equal(40, fixedHeight.GetHeight(g, view, view.Nodes[0], 100));
             }
         }

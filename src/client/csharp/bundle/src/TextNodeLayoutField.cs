@@ -302,7 +302,12 @@ namespace Codice.I3.Tree
 		/// <param name="width">Width to constrain the measurement of the text.</param>
 		public override int GetHeight(Graphics g, TreeListView parent, TreeListNode node, int width)
 		{
-			return GetHeight(g, TextFont != null ? TextFont : parent.Font, GetText(parent, node), width);
+			// the caption and the text, each measured at the width it is drawn in
+			Rectangle rect = new Rectangle(0, 0, width, 0);
+			int captionHeight = (Caption == null || Caption == string.Empty) ? 0 :
+				GetCaptionRectangle(g, rect, CaptionFont != null ? CaptionFont : parent.Font).Height;
+
+			return Math.Max(captionHeight, GetTextRectangle(g, rect, TextFont != null ? TextFont : parent.Font, GetText(parent, node)).Height);
 		}
 		#endregion
 
@@ -325,6 +330,7 @@ namespace Codice.I3.Tree
 		public MultiLineTextLayoutField(int x, int y, int width, int minHeight, string caption, Font captionFont, string text, 
 										string textproperty, Font textFont) : base(x, y, caption, captionFont, text, textproperty, textFont)
 		{
+			Width = width;
 			MinHeight = minHeight;
 		}
 
@@ -347,9 +353,17 @@ namespace Codice.I3.Tree
 				return renderheight - MinHeight;
 		}
 
+		/// <summary>
+		/// The field is its minimum height, grown by the text that doesn't fit in it.
+		/// </summary>
+		public override int GetHeight(Graphics g, TreeListView parent, TreeListNode node, int width)
+		{
+			return MinHeight + GetGrowth(g, parent, node, width);
+		}
+
 		public override int GetGrowth(Graphics g, TreeListView parent, TreeListNode node, int width)
 		{
-			int growth = GetTextLineHeight(g, TextFont, GetText(parent, node), width) - MinHeight;
+			int growth = base.GetHeight(g, parent, node, width) - MinHeight;
 			return growth > 0 ? growth : 0;
 		}
 
