@@ -172,7 +172,7 @@ namespace Codice.I3.Tests
                 using (Bitmap bmp = new Bitmap(300, 200))
                 {
                     view.DrawToBitmap(bmp, new Rectangle(0, 0, 300, 200));
-                    Assert.NotEqual(Rectangle.Empty, InkOutside(bmp, ThemeManager.Get().GetThemeColor(ThemeColor.TreeBackground), 130));
+                    Assert.NotEqual(Rectangle.Empty, InkBounds(bmp, new Rectangle(130, 0, 40, 20)));
                 }
             }
         }
@@ -186,15 +186,6 @@ namespace Codice.I3.Tests
                     if (bmp.GetPixel(x, y).ToArgb() != background)
                         ink = ink.IsEmpty ? new Rectangle(x, y, 1, 1) : Rectangle.Union(ink, new Rectangle(x, y, 1, 1));
             return ink;
-        }
-
-        static Rectangle InkOutside(Bitmap bmp, Color background, int fromX)
-        {
-            for (int y = 0; y < 20; y++)
-                for (int x = fromX; x < fromX + 40; x++)
-                    if (bmp.GetPixel(x, y).ToArgb() != background.ToArgb())
-                        return new Rectangle(x, y, 1, 1);
-            return Rectangle.Empty;
         }
 
         [Fact]
