@@ -358,13 +358,21 @@ namespace Codice.I3
 
 		private void EnsureSelectedVisibility()
 		{
+			if (mSelectedIndex < 0 || mSelectedIndex >= Items.Count)
+			{
+				mbNeedEnsureSelectedVisibility = false;
+
+				return;
+			}
+
 			lock (mItemRects.SyncRoot)
 			{
 				if (mItemRects.ContainsKey(mSelectedIndex))
 				{
 					Rectangle rect = (Rectangle)mItemRects[mSelectedIndex];
 
-					if (rect.Right < (leftI3Button.Location.X) || mItemRects.Count == 1)
+					if (rect.Right < (leftI3Button.Location.X) || mItemRects.Count == 1
+						|| (!mbShowNavigation && (mCurrentXPosition + 3) <= Width))
 					{
 						mbNeedEnsureSelectedVisibility = false;
 

@@ -20,6 +20,8 @@ namespace Codice.I3.Tests
             public void Hover(int x, int y) { OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, x, y, 0)); }
             public bool Key(Keys key) { return ProcessDialogKey(key); }
             public Color ColorFor(int index) { return ((SolidBrush)GetBrushForIndex(index)).Color; }
+            public int Paints;
+            protected override void OnPaint(PaintEventArgs e) { Paints++; base.OnPaint(e); }
         }
 
         class TestToolBox : I3ToolBox
@@ -214,6 +216,36 @@ namespace Codice.I3.Tests
             few.Items.Add(new TabItem("One", null));
             using (Form form = Show(few, new Size(200, 30)))
                 Assert.False(few.Controls[0].Visible);
+        }
+
+        [Fact]
+        public void TabsStopRepaintingWhenNoSelectedItemIsToBeScrolledIntoView()
+        {
+            // nothing selected; a selection whose items were cleared; a selected last tab that ends
+            // where the navigation buttons would stand, while every tab fits and they are hidden
+            for (int setup = 0; setup < 3; setup++)
+            {
+                TestTabStrip tabs = new TestTabStrip();
+                tabs.SeparationMode = TabStripSeparationMode.Tabs;
+                tabs.Items.AddRange(new TabItem[] { new TabItem("One", null), new TabItem("Two words", null) });
+                tabs.SelectedIndex = setup == 0 ? -1 : 1;
+                if (setup == 1)
+                    tabs.Items.Clear();
+
+                using (Form form = new Form())
+                {
+                    form.ClientSize = new Size(320, 60);
+                    form.Controls.Add(tabs);
+                    tabs.Bounds = new Rectangle(0, 0, tabs.LeftPadding + TextWidth(tabs, "One") + TextWidth(tabs, "Two words") + 68, 40);
+                    form.Show();
+                    tabs.Refresh();
+                    int paints = tabs.Paints;
+                    tabs.Update();
+
+                    Assert.Equal(paints, tabs.Paints);
+                    Assert.False(tabs.Controls[0].Visible);
+                }
+            }
         }
 
         [Fact]
