@@ -208,6 +208,12 @@ namespace Codice.I3.Tests
                 Assert.Single(infos);
                 Assert.True(((Rectangle)links[0]).Y > ((Rectangle)infos[0]).Y);
                 Assert.Equal(new Rectangle(60, 0, 8, 8), infos[0]);
+
+                // a field moved down is drawn and clicked where it now stands
+                int y = ((Rectangle)links[0]).Y;
+                link.Location.Y = 10;
+                Repaint(view);
+                Assert.Equal(y + 10, ((Rectangle)RectsOf(view, link)[0]).Y);
             }
         }
 

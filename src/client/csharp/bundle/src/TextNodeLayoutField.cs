@@ -834,7 +834,7 @@ namespace Codice.I3.Tree
 
 			if (isVisible)
 			{
-				RenderInternal (g, node, rect, parent, layoutImageList, true);
+				base.Render(g, node, rect, parent, layoutImageList, delta);
 			}
 			return 0;
 		}
