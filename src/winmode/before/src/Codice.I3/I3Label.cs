@@ -69,10 +69,12 @@ namespace Codice.I3
         {
             if (mAutoWidth && Text.Length > 0)
             {
-                Graphics graph = Graphics.FromHwnd(Handle);
-                SetupGraphics(graph);
-                SizeF textSize = graph.MeasureString(Text, Font);
-                Width = (int)System.Math.Ceiling(textSize.Width);
+                using (Graphics graph = Graphics.FromHwnd(Handle))
+                {
+                    SetupGraphics(graph);
+                    SizeF textSize = graph.MeasureString(Text, Font);
+                    Width = (int)System.Math.Ceiling(textSize.Width);
+                }
             }
             Invalidate();
         }
