@@ -10,7 +10,7 @@ namespace Codice.I3
 
     /// <summary>
     /// Defines the actions to be triggered on an
-    /// <see cref="I3ExtendedLinkLabelControl"/>.
+    /// <see cref="I3ExtendedLabel"/>.
     /// </summary>
     public class I3ExtendedLabelActions
     {

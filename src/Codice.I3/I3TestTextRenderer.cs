@@ -10,15 +10,15 @@ namespace Codice.I3
 
 		protected override void UpdateSections(Graphics g)
 		{
-			Font font2 = new Font(mBaseFont,FontStyle.Underline);
-			Font font3= new Font("Arial",56,FontStyle.Bold);
+			Font underlineFont = new Font(mBaseFont,FontStyle.Underline);
+			Font largeBoldFont= new Font("Arial",56,FontStyle.Bold);
 
-			PushContent(g,"Primera",font3,Brushes.Black,null);
+			PushContent(g,"Primera",largeBoldFont,Brushes.Black,null);
 			PushContent(g," palabra",mBaseFont,Brushes.Black,null);
 			PushContent(g," del",mBaseFont,Brushes.Yellow,null);
 			PushContent(g," ",mBaseFont,Brushes.Yellow,null);
-			PushContent(g,"conjunto",font2,Brushes.Blue,"link1");
-			PushContent(g," largo",font2,Brushes.Blue,"link1");
+			PushContent(g,"conjunto",underlineFont,Brushes.Blue,"link1");
+			PushContent(g," largo",underlineFont,Brushes.Blue,"link1");
 			PushContent(g," de",mBaseFont,Brushes.Red,null);
 			PushContent(g," todas",mBaseFont,Brushes.Orange,null);
 			PushContent(g," las",mBaseFont,Brushes.Black,null);

@@ -31,9 +31,9 @@ namespace Codice.I3
 
 		public I3Theme() : base()
 		{
-			float borderWith = GetThemeMetric( I3Metric.ControlBorderWidth );
+			float borderWidth = GetThemeMetric( I3Metric.ControlBorderWidth );
 
-			mBorderPen = new Pen( GetThemeColor( ThemeColor.ControlBorder ), borderWith );
+			mBorderPen = new Pen( GetThemeColor( ThemeColor.ControlBorder ), borderWidth );
 
 			mMarkerBorderBrush = new LinearGradientBrush( new Rectangle(
 				0,0, DefaultMarkerBorderWidth, 1 ),
@@ -42,15 +42,15 @@ namespace Codice.I3
 				0f ); 
 			                               
 			mMarkerBorderPen = new Pen(
-				mMarkerBorderBrush, borderWith );
+				mMarkerBorderBrush, borderWidth );
 
-			mButtonBorderPen = new Pen( GetThemeColor( ThemeColor.ButtonBorder ), borderWith );
-			mButtonDefaultedBorderPen = new Pen( GetThemeColor( ThemeColor.ButtonDefaultBorder ), borderWith + 0.5f );
+			mButtonBorderPen = new Pen( GetThemeColor( ThemeColor.ButtonBorder ), borderWidth );
+			mButtonDefaultedBorderPen = new Pen( GetThemeColor( ThemeColor.ButtonDefaultBorder ), borderWidth + 0.5f );
 			mButtonInnerBorderPen = new Pen( System.Drawing.Color.White, 1.0f );
 			mButtonInnerBorderPen.DashStyle = DashStyle.Dot;
 
 			mButtonDisabledBorderPen = new Pen(
-				GetThemeColor( ThemeColor.ButtonDisabledBorder), borderWith );
+				GetThemeColor( ThemeColor.ButtonDisabledBorder), borderWidth );
 			
 			mBlackBoardBrackgroundBrush = this.CreateThemeBrush( ThemeColor.BlackBoardBackground );
 			mBack0Brush = this.CreateThemeBrush( ThemeColor.Back0 );
@@ -169,15 +169,15 @@ namespace Codice.I3
 
 		public override Rectangle GetComponentBounds( I3Component component, Rectangle cbounds )
 		{
-			int borderWith = GetThemeMetric( I3Metric.ControlBorderWidth );
-			int p = borderWith + 2;
+			int borderWidth = GetThemeMetric( I3Metric.ControlBorderWidth );
+			int p = borderWidth + 2;
 		
 			switch (component)
 			{
 				case I3Component.WindowCaption:
 					return new Rectangle( p, p, cbounds.Width - 2 * p, CaptionBarHeight);
 				case I3Component.WindowStatusBar:
-					return new Rectangle( borderWith, cbounds.Height - StatusBarHeight - borderWith, cbounds.Width - 2 * p, StatusBarHeight );
+					return new Rectangle( borderWidth, cbounds.Height - StatusBarHeight - borderWidth, cbounds.Width - 2 * p, StatusBarHeight );
 				case I3Component.AttachButton:
 					return new Rectangle( cbounds.Width - 3 * CaptionButtonSize.Width - p, p + 1, CaptionButtonSize.Width - 1, CaptionButtonSize.Height - 1);
 				case I3Component.MaximizeButton:
@@ -206,13 +206,13 @@ namespace Codice.I3
 		}
 		protected virtual Rectangle GetInnerRectangle( Rectangle target )
 		{
-			int borderWith = GetThemeMetric( I3Metric.ControlBorderWidth );
-			return Rectangle.Inflate( target, -borderWith, -borderWith );
+			int borderWidth = GetThemeMetric( I3Metric.ControlBorderWidth );
+			return Rectangle.Inflate( target, -borderWidth, -borderWidth );
 		}
 		public virtual Rectangle GetDottedInnerRectangle( Rectangle target )
 		{
-			int borderWith = GetThemeMetric( I3Metric.ControlBorderWidth );
-			return Rectangle.Inflate( target, -borderWith -3, -borderWith -3 );
+			int borderWidth = GetThemeMetric( I3Metric.ControlBorderWidth );
+			return Rectangle.Inflate( target, -borderWidth -3, -borderWidth -3 );
 		}
 		protected GraphicsPath GetRoundedRectangle( Rectangle target, int curveRadius )
 		{
@@ -420,17 +420,16 @@ namespace Codice.I3
             int yBottomArc = bottom - radius;
             int xLeftArc = x + radius;
             int yTopArc = y + radius;
-            int xTopRightArc = radius * 2;
-            int xTopRightArc2 = right - xTopRightArc;
-            int yTopRightArc = radius * 2;
-            int yTopRightArc2 = bottom - yTopRightArc;
+            int arcDiameter = radius * 2;
+            int xRightArcBounds = right - arcDiameter;
+            int yBottomArcBounds = bottom - arcDiameter;
 
             GraphicsPath gp = new GraphicsPath();
 
             // Top left arc
             if ( (RectangleCorners.TopLeft & corners) == RectangleCorners.TopLeft )
             {
-                gp.AddArc(x, y, xTopRightArc, yTopRightArc, 180, 90);
+                gp.AddArc(x, y, arcDiameter, arcDiameter, 180, 90);
 
             }
             else
@@ -443,7 +442,7 @@ namespace Codice.I3
             // Top right arc
             if ((RectangleCorners.TopRight & corners) == RectangleCorners.TopRight )
             {
-                gp.AddArc(xTopRightArc2, y, xTopRightArc, yTopRightArc, 270, 90);
+                gp.AddArc(xRightArcBounds, y, arcDiameter, arcDiameter, 270, 90);
 
             }
             else
@@ -457,7 +456,7 @@ namespace Codice.I3
 
             if ((RectangleCorners.BottomRight & corners) == RectangleCorners.BottomRight )
             {
-                gp.AddArc(xTopRightArc2, yTopRightArc2, xTopRightArc, yTopRightArc, 0, 90);
+                gp.AddArc(xRightArcBounds, yBottomArcBounds, arcDiameter, arcDiameter, 0, 90);
             }
             else
             {
@@ -469,7 +468,7 @@ namespace Codice.I3
             // Bottom left arc
             if ((RectangleCorners.BottomLeft & corners) == RectangleCorners.BottomLeft )
             {
-                gp.AddArc(x, yTopRightArc2, xTopRightArc, yTopRightArc, 90, 90);
+                gp.AddArc(x, yBottomArcBounds, arcDiameter, arcDiameter, 90, 90);
             }
             else
             {

@@ -68,13 +68,13 @@ namespace Codice.I3
 				{
 					int x = mLeftPadding;
 										
-					Rectangle world = Rectangle.Empty;
+					Rectangle imageRectangle = Rectangle.Empty;
 
 					if (mShowItemImage)
 					{
-						world = DrawItemImage(e.Graphics , i , x , y , ItemHeight-(int)mLinePen.Width);
+						imageRectangle = DrawItemImage(e.Graphics , i , x , y , ItemHeight-(int)mLinePen.Width);
 
-						x += world.Width;
+						x += imageRectangle.Width;
 					}
 
 					// first draw text

@@ -18,7 +18,7 @@ namespace Codice.I3
 			ClosingLink,
 		}
 
-		State mSt = State.RegularText;
+		State mState = State.RegularText;
 
 		Brush mRegularBrush = Brushes.Black;
 		Brush mLinkBrush = Brushes.DodgerBlue;
@@ -67,15 +67,15 @@ namespace Codice.I3
 
 				// link one character
 				case '[':
-					if (mSt == State.OpeningLink)
+					if (mState == State.OpeningLink)
 					{
 						// link open
 						PushCurrent(g);
-						mSt = State.LinkContent;
+						mState = State.LinkContent;
 					}
-					else if (mSt == State.RegularText)
+					else if (mState == State.RegularText)
 					{
-						mSt = State.OpeningLink;
+						mState = State.OpeningLink;
 					}
 					
 
@@ -84,15 +84,15 @@ namespace Codice.I3
 
 				case ']':
 					// closing link
-					if (mSt == State.ClosingLink)
+					if (mState == State.ClosingLink)
 					{
 						PushCurrent(g);
 
 						mCurrentLink = new StringBuilder();
-						mSt = State.RegularText;
+						mState = State.RegularText;
 					}
-					else if (mSt == State.LinkText)
-						mSt = State.ClosingLink;
+					else if (mState == State.LinkText)
+						mState = State.ClosingLink;
 					else
 						mCurrentWord.Append(c);
 
@@ -100,19 +100,19 @@ namespace Codice.I3
 					break;
 
 				case '|':
-					if (mSt == State.LinkContent)
-						mSt = State.LinkText;
+					if (mState == State.LinkContent)
+						mState = State.LinkText;
 					else
 						mCurrentWord.Append(c);
 
 					mLastWasSpace = false;
 					break;
 				default :
-					if (mSt == State.LinkContent)
+					if (mState == State.LinkContent)
 						mCurrentLink.Append(c);
-					else if (mSt == State.OpeningLink)
+					else if (mState == State.OpeningLink)
 					{
-						mSt = State.RegularText;
+						mState = State.RegularText;
 						mCurrentWord.Append('[');
 						mCurrentWord.Append(c);
 					}
@@ -128,7 +128,7 @@ namespace Codice.I3
 		void PushCurrent(Graphics g)
 		{
 			string link = mCurrentLink.ToString();
-			bool islink = mSt == State.LinkText || mSt == State.ClosingLink;
+			bool islink = mState == State.LinkText || mState == State.ClosingLink;
 			PushContent(g,mCurrentWord.ToString(),islink?mLinkFont:mBaseFont,
 				islink?mLinkBrush:mRegularBrush,link=="" ? null : link);
 			mCurrentWord = new StringBuilder();

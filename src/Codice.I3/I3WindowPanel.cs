@@ -267,7 +267,7 @@ namespace Codice.I3
         protected void UpdateCaptionBrushes()
         {
             int width = Width == 0 ? 1 : Width;
-            Rectangle tmpRect = new Rectangle(0,0,width,1);
+            Rectangle gradientRectangle = new Rectangle(0,0,width,1);
 
             Color active = ThemeManager.Get().GetThemeColor(ThemeColor.CaptionActiveBackground);
             Color inactive = ThemeManager.Get().GetThemeColor(ThemeColor.CaptionInactiveBackground);
@@ -275,11 +275,11 @@ namespace Codice.I3
             I3Control.TryDisposeObject(mActiveCaptionBrush);
             I3Control.TryDisposeObject(mInactiveCaptionBrush);
 
-            mActiveCaptionBrush = new System.Drawing.Drawing2D.LinearGradientBrush(tmpRect,active,inactive,0f);
+            mActiveCaptionBrush = new System.Drawing.Drawing2D.LinearGradientBrush(gradientRectangle,active,inactive,0f);
             mInactiveCaptionBrush = BaseTheme.CreateBrush(inactive);
         }
 
-        #region Callbakcs 
+        #region Callbacks 
 
         protected virtual void mMaxButton_Click(object sender, EventArgs e)
         {

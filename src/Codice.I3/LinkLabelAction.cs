@@ -10,8 +10,8 @@ namespace Codice.I3
 
     /// <summary>
     /// Defines an action that can be triggered from
-    /// an <see cref="I3ExtendedLinkLabelControl">
-    /// I3ExtendedLinkLabelControl</see> instance.
+    /// an <see cref="I3ExtendedLabel">
+    /// I3ExtendedLabel</see> instance.
     /// </summary>
     public class LinkLabelAction
     {

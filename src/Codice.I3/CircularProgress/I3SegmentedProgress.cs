@@ -27,7 +27,7 @@ namespace Codice.I3.CircularProgress
 		Brush mForeBrush;
 		Brush mBackgroundBrush;
 		Brush mFinishBrush;
-		Pen mPenC5;
+		Pen mCirclePen;
 		#endregion
 
 		private bool mSyncInOutProgress = true;
@@ -144,8 +144,8 @@ namespace Codice.I3.CircularProgress
                 90);
 
             mBackgroundBrush = BaseTheme.CreateBrush(Color.FromArgb(120, Color.Gray));
-            mPenC5 = new Pen(Color.FromArgb(200, 255, 255, 223), 2);
-            mPenC5.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
+            mCirclePen = new Pen(Color.FromArgb(200, 255, 255, 223), 2);
+            mCirclePen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
 
             this.UpdateSegments();
         }
@@ -154,7 +154,7 @@ namespace Codice.I3.CircularProgress
 		{
             TryDisposeObject(mForeBrush);
             TryDisposeObject(mBackgroundBrush);
-            TryDisposeObject(mPenC5);
+            TryDisposeObject(mCirclePen);
             TryDisposeObject(mFinishBrush);
           
             base.Dispose(disposing);
@@ -188,8 +188,8 @@ namespace Codice.I3.CircularProgress
 
             for (int i = 0; i < source.Length; i++)
             {
-                ProgressSegment temp = source[i];
-                ProgressSegment seg = new ProgressSegment(temp.Caption, temp.RelativeLength);
+                ProgressSegment sourceSegment = source[i];
+                ProgressSegment seg = new ProgressSegment(sourceSegment.Caption, sourceSegment.RelativeLength);
                 seg.Progress = 1000;
 
                 ret[i] = seg;
@@ -276,14 +276,14 @@ namespace Codice.I3.CircularProgress
             Rectangle rectangle = GetOuterRectangle();
             rectangle.Inflate(-40, -40);
             CircleLayer layer = new CircleLayer(rectangle);
-            layer.Pen = mPenC5;
+            layer.Pen = mCirclePen;
             base.mLayers.Add(layer);
 
-            OverlayLayer olayer = new OverlayLayer(GetOuterRectangle(), this.label1.Image);
-            olayer.DestinationRectangle = new System.Drawing.Rectangle(-1, -4, 
+            OverlayLayer overlayLayer = new OverlayLayer(GetOuterRectangle(), this.label1.Image);
+            overlayLayer.DestinationRectangle = new System.Drawing.Rectangle(-1, -4, 
                 this.label1.Image.Width, 
                 this.label1.Image.Height);
-            base.mLayers.Add(olayer);
+            base.mLayers.Add(overlayLayer);
 		}
 
 

@@ -133,15 +133,15 @@ namespace Codice.I3.CircularProgress
                 if (displayableAngleLength < 0)
                     displayableAngleLength = 0;
 
-                Rectangle outer_ctx = new Rectangle(-mOuterRadius, -mOuterRadius, mOuterRadius * 2, mOuterRadius * 2);
+                Rectangle outerBounds = new Rectangle(-mOuterRadius, -mOuterRadius, mOuterRadius * 2, mOuterRadius * 2);
 
-                Rectangle erode_ctx = new Rectangle(outer_ctx.Location, outer_ctx.Size);
-                erode_ctx.Inflate(mInnerRadius - mOuterRadius, mInnerRadius - mOuterRadius);
+                Rectangle innerBounds = new Rectangle(outerBounds.Location, outerBounds.Size);
+                innerBounds.Inflate(mInnerRadius - mOuterRadius, mInnerRadius - mOuterRadius);
 
                 GraphicsPath path = new GraphicsPath();
-                path.AddArc(erode_ctx, progressAngle, -progressAngle);
+                path.AddArc(innerBounds, progressAngle, -progressAngle);
                 path.AddLine(mInnerRadius, 0, mOuterRadius, 0);
-                path.AddArc(outer_ctx, 0, progressAngle);
+                path.AddArc(outerBounds, 0, progressAngle);
                 path.CloseFigure();
 
                 Matrix m = new Matrix();

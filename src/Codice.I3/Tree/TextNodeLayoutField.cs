@@ -9,7 +9,7 @@ using System.Drawing.Text;
 namespace Codice.I3.Tree
 {
 	/// <summary>
-	/// Summary description for TreeNodeTextLayoutField.
+	/// Summary description for TextNodeLayoutField.
 	/// </summary>
 	public class TextNodeLayoutField : TreeNodeLayoutField
 	{
@@ -321,7 +321,7 @@ namespace Codice.I3.Tree
 	}
 
 	/// <summary>
-	/// Summary description for TreeNodeMultiLineTextLayoutField.
+	/// Summary description for MultiLineTextLayoutField.
 	/// </summary>
 	public class MultiLineTextLayoutField : TextNodeLayoutField
 	{
@@ -370,7 +370,7 @@ namespace Codice.I3.Tree
 	}
 
 	/// <summary>
-	/// Summary description for TreeNodeMultiLineTextLayoutField2.
+	/// Summary description for MultiLineTextLayoutField2.
 	/// </summary>
 	public class MultiLineTextLayoutField2 : TextNodeLayoutField
 	{
@@ -433,7 +433,7 @@ namespace Codice.I3.Tree
 	}
 
 	/// <summary>
-	/// Summary description for TreeNodeLineLayoutField.
+	/// Summary description for LineNodeLayoutField.
 	/// </summary>
 	public class LineNodeLayoutField : TreeNodeLayoutField
 	{
@@ -508,7 +508,7 @@ namespace Codice.I3.Tree
 	}
 
 	/// <summary>
-	/// Summary description for TreeNodeImageLayoutField.
+	/// Summary description for ImageNodeLayoutField.
 	/// </summary>
 	public class ImageNodeLayoutField : TreeNodeLayoutField
 	{
@@ -665,7 +665,7 @@ namespace Codice.I3.Tree
 	}
 
 	/// <summary>
-	/// Summary description for TreeNodeLinkLayoutField.
+	/// Summary description for LinkNodeLayoutField.
 	/// </summary>
 	public class LinkNodeLayoutField : TextNodeLayoutField
 	{
@@ -691,7 +691,7 @@ namespace Codice.I3.Tree
 
 
 	/// <summary>
-	/// Summary description for TreeNodeDynamicVisibilityImageLayoutField.
+	/// Summary description for DynamicVisibilityImageNodeLayoutField.
 	/// </summary>
 	public class DynamicVisibilityImageNodeLayoutField : ImageNodeLayoutField
 	{
@@ -736,7 +736,7 @@ namespace Codice.I3.Tree
 	}
 
 	/// <summary>
-	/// Summary description for TreeNodeInfoLayoutField.
+	/// Summary description for InfoLayoutField.
 	/// </summary>
 	public class InfoLayoutField : ImageNodeLayoutField
 	{
@@ -798,7 +798,7 @@ namespace Codice.I3.Tree
 	}
 
 	/// <summary>
-	/// Summary description for TreeNodeDynamicVisibilityLinkLayoutField.
+	/// Summary description for DynamicVisibilityLinkNodeLayoutField.
 	/// </summary>
 	public class DynamicVisibilityLinkNodeLayoutField : LinkNodeLayoutField
 	{
