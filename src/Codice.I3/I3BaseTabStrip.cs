@@ -397,8 +397,7 @@ namespace Codice.I3
 				width = (int)Math.Ceiling( strSize.Width ) + extraWidth;
 			}
 
-			Rectangle strRect = new Rectangle( x, y, width, height );
-			return strRect;
+			return new Rectangle( x, y, width, height );
 		}
 
 		/// <summary>

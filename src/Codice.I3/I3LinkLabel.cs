@@ -25,11 +25,7 @@ public class I3LinkLabel : System.Windows.Forms.LinkLabel
                 Pen oFocus = new Pen(p, 1);
                 oFocus.DashStyle = DashStyle.Dot;
 
-                Rectangle rControl = new Rectangle(
-                    ClientRectangle.X,
-                    ClientRectangle.Y,
-                    ClientRectangle.Width,
-                    ClientRectangle.Height);
+                Rectangle rControl = ClientRectangle;
 
                 // Deflate client rectangle by 1 pixel in all directions.
                 rControl.Inflate(-1, -1);

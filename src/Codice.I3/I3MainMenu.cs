@@ -15,9 +15,9 @@ namespace Codice.I3
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            int nMiddleWidth = ( int ) Width / 3 * 2;
+            int nMiddleWidth = Width / 3 * 2;
 
-            int nBottomWidth = ( int ) Width - nMiddleWidth - 1;
+            int nBottomWidth = Width - nMiddleWidth - 1;
 
             Rectangle rRect1 = new Rectangle(
                 0, 0, nMiddleWidth, 1);

@@ -283,7 +283,7 @@ namespace Codice.I3
             int lParam = (int)(PRF_NONCLIENT | PRF_CLIENT);
 
             IntPtr hdc = g.GetHdc();
-            IntPtr hr = new System.IntPtr((int)lParam);
+            IntPtr hr = new IntPtr(lParam);
 
             SendMessage(mBackControl.Handle, I3OverlayAnimation.WM_PRINT, hdc, hr);
 

@@ -120,10 +120,9 @@ namespace Codice.I3
 			// look if attributes. font, brush, link changed
 
 
-			I3TextSection thisOne = mCurrentSection;
-			if (thisOne.Font != font ||
-				thisOne.Brush != brush ||
-				thisOne.Link != link)
+			if (mCurrentSection.Font != font ||
+				mCurrentSection.Brush != brush ||
+				mCurrentSection.Link != link)
 			{
 				ConfirmCurrentSection();
 
@@ -162,8 +161,7 @@ namespace Codice.I3
 
 		protected void DoNewLine(Graphics g)
 		{
-			I3TextSection thisOne = mCurrentSection;
-			RectangleF s = GetTextSize(g," ",thisOne.Font);
+			RectangleF s = GetTextSize(g," ",mCurrentSection.Font);
 
 			ConfirmCurrentSection();
 
@@ -206,11 +204,7 @@ namespace Codice.I3
 
 			// Get the bounding rectangle for the first character range in the 
 			// text string.
-			SizeF size = stringRegions[0].GetBounds(g).Size;
-			
-			PointF p = stringRegions[0].GetBounds(g).Location;
-
-			return new RectangleF(p.X,p.Y,size.Width,size.Height);
+			return stringRegions[0].GetBounds(g);
 		}
 
 		void ConfirmCurrentSection()

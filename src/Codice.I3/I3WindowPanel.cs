@@ -35,7 +35,7 @@ namespace Codice.I3
         {
             get
             {
-                return (Focused || mIsActive) ? true : I3Control.GetFocusedControl(Controls) != null;
+                return Focused || mIsActive || I3Control.GetFocusedControl(Controls) != null;
             }
         }
 

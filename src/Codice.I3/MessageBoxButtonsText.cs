@@ -36,8 +36,6 @@ namespace Codice.I3
             mButtonsTextMappings = new Hashtable();
             mSizeMode = EnumMessageBoxButtonsSizeMode.Default;
 
-            System.Resources.ResourceManager mgr = new ResourceManager(typeof(I3MessageBox));
-
             SetButtonText(EnumMessageBoxButtons.Abort, GetResourceString("ABORT"));
             SetButtonText(EnumMessageBoxButtons.Retry, GetResourceString("RETRY"));
             SetButtonText(EnumMessageBoxButtons.Ignore, GetResourceString("IGNORE"));

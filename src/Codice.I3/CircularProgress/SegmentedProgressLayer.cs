@@ -135,7 +135,7 @@ namespace Codice.I3.CircularProgress
 
                 Rectangle outerBounds = new Rectangle(-mOuterRadius, -mOuterRadius, mOuterRadius * 2, mOuterRadius * 2);
 
-                Rectangle innerBounds = new Rectangle(outerBounds.Location, outerBounds.Size);
+                Rectangle innerBounds = outerBounds;
                 innerBounds.Inflate(mInnerRadius - mOuterRadius, mInnerRadius - mOuterRadius);
 
                 GraphicsPath path = new GraphicsPath();
