@@ -15,7 +15,7 @@ namespace Codice.I3
         protected TabStripSelectionMode mSelectionMode; 
 		private int mTabTextOffset = 5;
         private int mTabUpperSideOffset = 8;
-        private int mTabButtomSideOffset = 8;
+        private int mTabBottomSideOffset = 8;
 		private int mCurrentNavigationIndex = 0;
 		private bool mbShowNavigation = false;
 		private bool mbNeedEnsureSelectedVisibility = true;
@@ -68,10 +68,10 @@ namespace Codice.I3
 
 		public int TabBottomSideOffset
 		{
-			get { return this.mTabButtomSideOffset; }
+			get { return this.mTabBottomSideOffset; }
 			set
 			{
-				this.mTabButtomSideOffset = value;
+				this.mTabBottomSideOffset = value;
 				this.Invalidate();
 			}
 		}
@@ -327,18 +327,18 @@ namespace Codice.I3
 
 		private void CreateTabBox(PaintEventArgs e, int startingPosition, int endingPosition)
 		{
-			System.Drawing.Drawing2D.GraphicsState gsaveTest = e.Graphics.Save();
+			System.Drawing.Drawing2D.GraphicsState graphicsState = e.Graphics.Save();
 
 			int width = endingPosition - startingPosition;
 
-			Rectangle rect = new Rectangle(startingPosition, this.mTabUpperSideOffset, width, this.Height - this.mTabButtomSideOffset);
+			Rectangle rect = new Rectangle(startingPosition, this.mTabUpperSideOffset, width, this.Height - this.mTabBottomSideOffset);
 			System.Drawing.Drawing2D.GraphicsPath path = RoundedRectangle.CreateChromeTab(rect.X, rect.Y, rect.Width, rect.Height, 10);
 
 			e.Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
 			e.Graphics.FillPath(this.mTabBackgroundBrush, path);
             path.Dispose();
 
-			e.Graphics.Restore(gsaveTest);
+			e.Graphics.Restore(graphicsState);
 		}
 
 		private void SetNavigationVisibility()
