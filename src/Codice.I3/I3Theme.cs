@@ -19,7 +19,7 @@ namespace Codice.I3
 		protected Pen mButtonInnerBorderPen;
 		protected Pen mButtonDefaultedBorderPen;
 		protected Pen mButtonDisabledBorderPen;
-		protected Image[] mGlyphs = new Image[7];
+		protected Image[] mGlyphs = new Image[(int)I3Glyph.TOTAL];
 
 		protected const int ButtonRoundInnerRadius = 3;
 		protected const int ButtonRoundRadius = 4;

@@ -274,7 +274,7 @@ namespace Codice.I3.Tree
 			int x = rect.X + Location.X;
 			if (mCaptionLength > 0)
 			{
-				x += mCaptionLength + 5;	// 5 pixels between the caption and the text
+				x += mCaptionLength + CAPTION_TEXT_SEPARATOR;
 			}
 			int y					= rect.Y + RenderY;
 			int length				= GetTextAvailableWidth(rect);
