@@ -8,7 +8,7 @@ using Codice.I3.Tree;
 namespace I3Example
 {
     /// <summary>
-    /// One window showing the main jobs of the I3 controls.
+    /// One window showing the main features of the I3 controls.
     /// </summary>
     public class ExampleForm : Form
     {
