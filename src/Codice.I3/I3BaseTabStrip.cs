@@ -377,8 +377,8 @@ namespace Codice.I3
 		protected Rectangle GetDrawItemTextRectangle( Graphics g, int tabIndex, int x, int y, int width, int extraWidth, int height )
 		{
 			// Retrieve item text
-			TabItem tltItem = mItems[tabIndex];
-			string str = tltItem.Text;
+			TabItem tabItem = mItems[tabIndex];
+			string str = tabItem.Text;
 			if ( str == null || str == "" )
 				str = " ";
 
@@ -408,8 +408,8 @@ namespace Codice.I3
 			)
 		{
 			// Retrieve item text
-			TabItem tltItem = mItems[tabIndex];
-			string str = tltItem.Text;
+			TabItem tabItem = mItems[tabIndex];
+			string str = tabItem.Text;
 			if ( str == null || str == "" )
 				str = " ";
 
@@ -443,8 +443,8 @@ namespace Codice.I3
 		protected Rectangle GetItemImageRectangle(	int tabIndex, int x, int y, int height )
 		{
 			// Retrieve item image
-			TabItem tltItem = mItems[tabIndex];
-			Image img = ( mSelectedIndex == tabIndex || tltItem.DisabledImage == null ) ? tltItem.Image : tltItem.DisabledImage ;
+			TabItem tabItem = mItems[tabIndex];
+			Image img = ( mSelectedIndex == tabIndex || tabItem.DisabledImage == null ) ? tabItem.Image : tabItem.DisabledImage ;
 
 			// If the image is not null, compute the item image rectangle
 			if ( img != null )
@@ -467,8 +467,8 @@ namespace Codice.I3
 			)
 		{
 			// Retrieve item image
-			TabItem tltItem = mItems[tabIndex];
-			Image img = ( mSelectedIndex == tabIndex || tltItem.DisabledImage == null ) ? tltItem.Image : tltItem.DisabledImage ;
+			TabItem tabItem = mItems[tabIndex];
+			Image img = ( mSelectedIndex == tabIndex || tabItem.DisabledImage == null ) ? tabItem.Image : tabItem.DisabledImage ;
 
 			// If the image is not null, draw the item image
 			if ( img != null )
@@ -675,14 +675,14 @@ namespace Codice.I3
 				return;
 
 			mSelectedIndex = itemIndex;
-			TabItem tltItem = null;
+			TabItem tabItem = null;
 			if ( mSelectedIndex >= 0 && mSelectedIndex < mItems.Count )
 			{
-				tltItem = mItems[mSelectedIndex];
+				tabItem = mItems[mSelectedIndex];
 			}
 
 			if ( triggerChangedEvent )
-				OnItemChanged(tltItem);
+				OnItemChanged(tabItem);
 
 			Invalidate();
 		}
