@@ -209,7 +209,7 @@ namespace Codice.I3
         {
             Point otherPoint1 = new Point(Width - TRIANGLE_DISTANCE_TO_BORDER, Height / 2);
             Point otherPoint2 = new Point(otherPoint1.X - TRIANGLE_WIDTH, otherPoint1.Y);
-            Point thirdPoint = new Point((otherPoint1.X + otherPoint2.X) / 2, otherPoint1.Y + TRIANGLE_HEIGH);
+            Point thirdPoint = new Point((otherPoint1.X + otherPoint2.X) / 2, otherPoint1.Y + TRIANGLE_HEIGHT);
 
             Point[] points = new Point[3];
             points[0] = otherPoint1;
@@ -556,7 +556,7 @@ namespace Codice.I3
         protected Brush mDisabledTextForegroundBrush;
 
         private int TRIANGLE_WIDTH = 6;
-        private int TRIANGLE_HEIGH = 3;
+        private int TRIANGLE_HEIGHT = 3;
         private int TRIANGLE_DISTANCE_TO_BORDER = 8;
         private string mToolTipText;
     }

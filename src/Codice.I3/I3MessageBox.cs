@@ -595,7 +595,7 @@ namespace Codice.I3
 			string configFileName = UserConfigFolder.GetConfigFile(TIP_FILE);
 
 			FileStream fs;
-			int nAttemps = 0;
+			int nAttempts = 0;
 
 			do
 			{
@@ -624,11 +624,11 @@ namespace Codice.I3
 				}
 				catch(Exception) 
 				{
-					nAttemps++;
-					Thread.Sleep(100*(nAttemps*nAttemps));
+					nAttempts++;
+					Thread.Sleep(100*(nAttempts*nAttempts));
 				}
 			}
-			while(nAttemps<=MAX_RETRIES);
+			while(nAttempts<=MAX_RETRIES);
 
 			return null;
 		}
