@@ -3,7 +3,6 @@
 using System.Threading;
 using System.Collections;
 using System.Windows.Forms;
-using System.Resources;
 
 #endregion
 
