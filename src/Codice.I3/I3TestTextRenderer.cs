@@ -10,15 +10,14 @@ namespace Codice.I3
 
 		protected override void UpdateSections(Graphics g)
 		{
-			Font underlineFont = new Font(mBaseFont,FontStyle.Underline);
 			Font largeBoldFont= new Font("Arial",56,FontStyle.Bold);
 
 			PushContent(g,"Primera",largeBoldFont,Brushes.Black,null);
 			PushContent(g," palabra",mBaseFont,Brushes.Black,null);
 			PushContent(g," del",mBaseFont,Brushes.Yellow,null);
 			PushContent(g," ",mBaseFont,Brushes.Yellow,null);
-			PushContent(g,"conjunto",underlineFont,Brushes.Blue,"link1");
-			PushContent(g," largo",underlineFont,Brushes.Blue,"link1");
+			PushContent(g,"conjunto",mLinkFont,Brushes.Blue,"link1");
+			PushContent(g," largo",mLinkFont,Brushes.Blue,"link1");
 			PushContent(g," de",mBaseFont,Brushes.Red,null);
 			PushContent(g," todas",mBaseFont,Brushes.Orange,null);
 			PushContent(g," las",mBaseFont,Brushes.Black,null);
