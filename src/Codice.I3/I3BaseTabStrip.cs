@@ -259,6 +259,7 @@ namespace Codice.I3
 				Rectangle rect = new Rectangle(this.ClientRectangle.X, this.ClientRectangle.Y - 1, this.ClientRectangle.Width, this.ClientRectangle.Height);
 				rect.Inflate(-1, -1);
 				e.Graphics.DrawRectangle( p, rect );
+				p.Dispose();
 			}
 		}
 
@@ -560,6 +561,8 @@ namespace Codice.I3
 			{
 				PressedIndex = index;
 			}
+
+			base.OnMouseDown( e );
 		}
 
 		/// <summary>
@@ -607,10 +610,11 @@ namespace Codice.I3
 			HoveredIndex = -1;
 
 			Cursor = Cursors.Default;
+			base.OnMouseLeave( e );
 		}
 		protected override void OnMouseEnter( EventArgs e )
 		{
-
+			base.OnMouseEnter( e );
 		}
 
 		#endregion
@@ -1082,6 +1086,9 @@ namespace Codice.I3
 		{
 			if ( mImage != null )
 				mImage.Dispose();
+
+			if ( mDisabledImage != null )
+				mDisabledImage.Dispose();
 
 			if ( Disposed != null )
 				Disposed( this, EventArgs.Empty );

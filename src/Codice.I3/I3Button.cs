@@ -31,6 +31,7 @@ namespace Codice.I3
             TryDisposeObject(mNormalBackColorBrush);
             TryDisposeObject(mForeColorBrush);
             TryDisposeObject(mDisabledTextForegroundBrush);
+            TryDisposeObject(mHighlightFont);
 
             if (disposing)
             {
@@ -223,7 +224,8 @@ namespace Codice.I3
         {
             if (!Enabled) return;
 
-            mIsPressed = true;
+            if (e.Button == MouseButtons.Left)
+                mIsPressed = true;
             Invalidate();
 
             base.OnMouseDown(e);
@@ -244,7 +246,7 @@ namespace Codice.I3
 
             base.OnMouseUp(e);
 
-            if (mbActive)
+            if (mbActive && e.Button == MouseButtons.Left)
                 InternalClick();
         }
 
@@ -463,6 +465,7 @@ namespace Codice.I3
             set
             {
                 base.Font = value;
+                TryDisposeObject(mHighlightFont);
                 mHighlightFont = new Font(Font, FontStyle.Bold);
             }
         }

@@ -69,6 +69,7 @@ namespace Codice.I3
                         (int)calculatedRectangle.Height + 1);
                 }
                 e.Graphics.DrawRectangle(p, fpr);
+                p.Dispose();
             }
         }
 

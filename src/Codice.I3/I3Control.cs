@@ -19,6 +19,12 @@ namespace Codice.I3
             TextAlign = mTextAlign;
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            TryDisposeObject(mTextFormat);
+            base.Dispose(disposing);
+        }
+
         #region Static helpers
 
         /// <summary>

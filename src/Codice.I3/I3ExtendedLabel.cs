@@ -54,6 +54,12 @@ namespace Codice.I3
 
         #region Overrides
 
+        protected override void OnFontChanged(EventArgs e)
+        {
+            mRenderer.BaseFont = this.Font;
+            base.OnFontChanged(e);
+        }
+
         protected override void  OnPaint(PaintEventArgs e)
         {
             mRenderer.Render(e.Graphics);

@@ -76,7 +76,8 @@ namespace Codice.I3
         {
             base.OnFontChanged(e);
 
-            UpdateFonts( );
+            if (Font != mNormalFont && Font != mSelectedFont)
+                UpdateFonts( );
         }
 
         protected override void OnForeColorChanged( System.EventArgs e )
@@ -88,6 +89,9 @@ namespace Codice.I3
         #region Virtual Funcs
         protected virtual void UpdateFonts( )
         {
+            I3Control.TryDisposeObject( mNormalFont );
+            I3Control.TryDisposeObject( mSelectedFont );
+
             mNormalFont = 
                 new Font( Font, FontStyle.Regular );
 

@@ -162,13 +162,16 @@ namespace Codice.I3
 
         protected override void OnMouseUp(MouseEventArgs e)
         {
-            if (mState == I3PushButtonState.Normal)
+            if (e.Button == MouseButtons.Left)
             {
-                mState = I3PushButtonState.Pressed;
-            }
-            else
-            {
-                mState = I3PushButtonState.Normal;
+                if (mState == I3PushButtonState.Normal)
+                {
+                    mState = I3PushButtonState.Pressed;
+                }
+                else
+                {
+                    mState = I3PushButtonState.Normal;
+                }
             }
 
             base.OnMouseUp(e);

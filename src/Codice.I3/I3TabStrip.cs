@@ -537,6 +537,7 @@ namespace Codice.I3
 				Pen pen = new Pen(brush, 1);
 				pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
 				e.Graphics.DrawRectangle(pen, dstRect);
+				pen.Dispose();
 			}
 		}
 
@@ -544,6 +545,7 @@ namespace Codice.I3
 		{
 			UpdateButtonsLocation();
 			Invalidate();
+			base.OnResize(e);
 		}
 
         public override void ItemAdded(TabItem item)

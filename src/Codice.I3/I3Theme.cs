@@ -63,6 +63,7 @@ namespace Codice.I3
 			I3Control.TryDisposeObject( mMarkerBorderBrush );
 			I3Control.TryDisposeObject( mMarkerBorderPen );
 			I3Control.TryDisposeObject( mButtonBorderPen );
+			I3Control.TryDisposeObject( mButtonInnerBorderPen );
 			I3Control.TryDisposeObject( mButtonDefaultedBorderPen );
 			I3Control.TryDisposeObject( mButtonDisabledBorderPen );
 			I3Control.TryDisposeObject( mBlackBoardBrackgroundBrush );
@@ -233,9 +234,9 @@ namespace Codice.I3
 				new Point( DefaultMarkerBorderWidth - 1, border.Y ),
 				new Point( border.X + 1, border.Y ),
 				new Point( border.X, border.Y + 1),
-				new Point( border.X, border.Height - 2),
-				new Point( border.X + 1, border.Height),
-				new Point( DefaultMarkerBorderWidth - 1, border.Height) };
+				new Point( border.X, border.Bottom - 2),
+				new Point( border.X + 1, border.Bottom),
+				new Point( DefaultMarkerBorderWidth - 1, border.Bottom) };
 
 			lock (mMarkerBorderPen) g.DrawPolygon( mMarkerBorderPen, points );
 		}
@@ -372,7 +373,7 @@ namespace Codice.I3
 				case ThemeColor.ButtonDisabledBorder:
 					return Color.LightGray;
                     default:
-                        return Color.Red;
+                        return base.GetThemeColor( color );
 			}	
 		}
 	}

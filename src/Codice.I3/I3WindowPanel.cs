@@ -225,10 +225,10 @@ namespace Codice.I3
                 width-=mAttachButton.Width;
 
             if (mCloseButton.Visible)
-                width-=mAttachButton.Width;
+                width-=mCloseButton.Width;
 
             if (mMaxButton.Visible)
-                width-=mAttachButton.Width;
+                width-=mMaxButton.Width;
 
             width -= 10; //padding
 
@@ -332,7 +332,8 @@ namespace Codice.I3
 		{
             I3Control.TryDisposeObject(mActiveCaptionBrush);
             I3Control.TryDisposeObject(mInactiveCaptionBrush);
-            I3Control.TryDisposeObject(mInactiveCaptionBrush);
+            I3Control.TryDisposeObject(mActiveFontBrush);
+            I3Control.TryDisposeObject(mInactiveFontBrush);
             I3Control.TryDisposeObject(mStatusBackBrush);
 
             if( disposing )
@@ -434,6 +435,7 @@ namespace Codice.I3
 				Pen linePen = new Pen(ThemeManager.Get().GetThemeColor(ThemeColor.ControlBorder),border);
 				
 				e.Graphics.DrawLine(linePen,border,r.Height - status.Height -3,r.Width - 2*border,r.Height - status.Height-3);
+				linePen.Dispose();
 			}
 
 			ThemeManager.Get().DrawControlBorder(e.Graphics,r);
@@ -443,6 +445,7 @@ namespace Codice.I3
 		protected override void OnMouseLeave(EventArgs e)
 		{
 			Cursor = Cursors.Default; 
+			base.OnMouseLeave(e);
 		}
 
         protected override void OnMouseMove( MouseEventArgs e)

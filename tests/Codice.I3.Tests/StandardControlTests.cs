@@ -143,6 +143,12 @@ namespace Codice.I3.Tests
                 Assert.Equal(theme.GetThemeColor(ThemeColor.MenuForeColor), button.ForeColor);
                 button.MouseOut();
                 Assert.False(button.Font.Bold);
+
+                // hovering again reuses the button's two fonts
+                Font normal = button.Font;
+                button.MouseIn();
+                button.MouseOut();
+                Assert.Same(normal, button.Font);
             }
         }
 

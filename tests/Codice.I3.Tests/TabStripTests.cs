@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
@@ -18,6 +19,8 @@ namespace Codice.I3.Tests
             }
             public void Press(int x, int y) { OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)); }
             public void Hover(int x, int y) { OnMouseMove(new MouseEventArgs(MouseButtons.None, 0, x, y, 0)); }
+            public void MouseIn() { OnMouseEnter(EventArgs.Empty); }
+            public void MouseOut() { OnMouseLeave(EventArgs.Empty); }
             public bool Key(Keys key) { return ProcessDialogKey(key); }
             public Color ColorFor(int index) { return ((SolidBrush)GetBrushForIndex(index)).Color; }
             public int Paints;
@@ -87,6 +90,18 @@ namespace Codice.I3.Tests
                 strip.ClickAt(390, 15);
                 Assert.Equal(0, strip.SelectedIndex);
                 Assert.Equal(2, pressed.Count);
+
+                // the strip's mouse and resize events reach their handlers
+                ArrayList events = new ArrayList();
+                strip.MouseDown += delegate { events.Add("down"); };
+                strip.MouseEnter += delegate { events.Add("enter"); };
+                strip.MouseLeave += delegate { events.Add("leave"); };
+                strip.Resize += delegate { events.Add("resize"); };
+                strip.MouseIn();
+                strip.ClickAt(390, 15);
+                strip.MouseOut();
+                strip.Width = 300;
+                Assert.Equal(new object[] { "enter", "down", "leave", "resize" }, events.ToArray());
             }
         }
 

@@ -176,6 +176,12 @@ namespace Codice.I3.Tests
                 label.Width = 111;
                 label.Refresh();
                 Assert.Equal(changes, boundsChanged);
+
+                // a font inherited from the form reaches the text
+                int smallHeight = label.TextBounds.Height;
+                form.Font = new Font(FontFamily.GenericSansSerif, 20);
+                label.Refresh();
+                Assert.True(label.TextBounds.Height > smallHeight);
             }
         }
     }

@@ -35,6 +35,15 @@ namespace Codice.I3.Tests
                 Assert.Equal(Color.Black.ToArgb(), bmp.GetPixel(20, 20).ToArgb());
                 Assert.Equal(Color.FromArgb(100, 100, 100).ToArgb(), bmp.GetPixel(0, 0).ToArgb());
             }
+
+            // the marker's bottom edge stands at the bottom of its inner rectangle
+            using (Bitmap bmp = new Bitmap(300, 60))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                theme.DrawMarkerBorder(g, new Rectangle(0, 0, 300, 60));
+                Assert.True(bmp.GetPixel(50, 57).A > 0);
+                Assert.Equal(0, bmp.GetPixel(50, 55).A);
+            }
         }
 
         [Fact]
@@ -63,7 +72,8 @@ namespace Codice.I3.Tests
             using (I3ThemeWhite white = new I3ThemeWhite())
             {
                 Assert.Equal(Color.Black, white.GetThemeColor(ThemeColor.TextForeground));
-                Assert.Equal(Color.Red, white.GetThemeColor(ThemeColor.TabSelected));
+                Assert.Equal(Color.Orange, white.GetThemeColor(ThemeColor.ButtonDefaultBorder));
+                Assert.Equal(Color.Red, white.GetThemeColor(ThemeColor.TOTAL));
                 Assert.NotNull(white.GetGlyph(I3Glyph.ButtonMaximize));
             }
         }

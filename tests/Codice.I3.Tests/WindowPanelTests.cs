@@ -28,6 +28,7 @@ namespace Codice.I3.Tests
             public void MoveTo(int x, int y) { OnMouseMove(new MouseEventArgs(MouseButtons.Left, 0, x, y, 0)); }
             public void Up(int x, int y) { OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0)); }
             public void ClickMaximize() { mMaxButton_Click(mMaxButton, EventArgs.Empty); }
+            public void MouseOut() { OnMouseLeave(EventArgs.Empty); }
         }
 
         /// <summary>
@@ -210,6 +211,11 @@ namespace Codice.I3.Tests
             {
                 panel.MoveTo(100, 198);
                 Assert.Equal(Cursors.SizeNS, panel.Cursor);
+                int leaves = 0;
+                panel.MouseLeave += delegate { leaves++; };
+                panel.MouseOut();
+                Assert.Equal(Cursors.Default, panel.Cursor);
+                Assert.Equal(1, leaves);
 
                 Drag((x, y) => panel.Down(x, y, 1), panel.MoveTo, panel.Up, new Point(100, 198), new Size(50, 45));
                 Assert.Equal(new Size(300, 240), panel.Size);
