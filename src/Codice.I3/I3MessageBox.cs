@@ -94,6 +94,7 @@ namespace Codice.I3
 		{
 			Graphics graph = this.CreateGraphics();
 			graph.MeasureString("Cancel and view pending changes", i3Button1.Font);
+			graph.Dispose();
 
 			button2Panel.Visible = false;
 			button3Panel.Visible = false;
@@ -187,6 +188,7 @@ namespace Codice.I3
 		{
 			Graphics graph = this.CreateGraphics();
 			SizeF textSize = graph.MeasureString(text, f);
+			graph.Dispose();
 
 			int width = Math.Max(DEFAULT_SIZE, (int)textSize.Width);
 			int height = button1Panel.Size.Height;
@@ -1148,7 +1150,9 @@ namespace Codice.I3
 			dialog.SetDefaultButton(defaultButton);
 			dialog.SetTipKey(key);
 
-			return DisplayWindow(dialog, window);
+			DialogResult dlgRslt = DisplayWindow(dialog, window);
+			dialog.Dispose();
+			return dlgRslt;
 		}
 		#endregion
 
@@ -1340,6 +1344,7 @@ namespace Codice.I3
 
 			DialogResult dlgRslt = DisplayWindow(dialog, window);
 			bShowAgain = !dialog.dontShowAgaini3CheckBox1.Checked;
+			dialog.Dispose();
 			return dlgRslt;
 		}
 

@@ -59,6 +59,11 @@ namespace Codice.I3
         protected override void Dispose(bool disposing)
         {
             I3Control.TryDisposeObject(mBackBrush);
+            I3Control.TryDisposeObject(mBackImage);
+            I3Control.TryDisposeObject(mCenteredStringFormat);
+
+            if (disposing)
+                TargetControl = null;
 
             base.Dispose(disposing);
         }
@@ -319,10 +324,10 @@ namespace Codice.I3
                     0x00CC0020); // SRCCOPY
 
                 ReleaseDC(mBackControl.Handle, hdcc);
+                g.ReleaseHdc(hdc);
 
                 g.FillRectangle(mBackBrush, 0, 0, Width, Height);
 
-                g.ReleaseHdc(hdc);
                 g.Dispose();
             }
         }
@@ -345,7 +350,9 @@ namespace Codice.I3
                     sel.X, sel.Y,
                     sel.Width, sel.Height,
                     GraphicsUnit.Pixel);
+                g.Dispose();
 
+                I3Control.TryDisposeObject(mAnimationPictureBox.BackgroundImage);
                 mAnimationPictureBox.BackgroundImage = bm;
             }
         }

@@ -8,11 +8,17 @@ namespace Codice.I3
 		{
 		}
 
+		Font mLargeBoldFont= new Font("Arial",56,FontStyle.Bold);
+
+		public override void Dispose()
+		{
+			mLargeBoldFont.Dispose();
+			base.Dispose();
+		}
+
 		protected override void UpdateSections(Graphics g)
 		{
-			Font largeBoldFont= new Font("Arial",56,FontStyle.Bold);
-
-			PushContent(g,"Primera",largeBoldFont,Brushes.Black,null);
+			PushContent(g,"Primera",mLargeBoldFont,Brushes.Black,null);
 			PushContent(g," palabra",mBaseFont,Brushes.Black,null);
 			PushContent(g," del",mBaseFont,Brushes.Yellow,null);
 			PushContent(g," ",mBaseFont,Brushes.Yellow,null);

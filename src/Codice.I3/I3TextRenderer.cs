@@ -204,7 +204,11 @@ namespace Codice.I3
 
 			// Get the bounding rectangle for the first character range in the 
 			// text string.
-			return stringRegions[0].GetBounds(g);
+			RectangleF bounds = stringRegions[0].GetBounds(g);
+			foreach (Region region in stringRegions)
+				region.Dispose();
+			stringFormat.Dispose();
+			return bounds;
 		}
 
 		void ConfirmCurrentSection()

@@ -32,17 +32,31 @@ namespace Codice.I3
 		{
 			if (mText==null || mText == "")
 				return;
+
+			mState = State.RegularText;
+			mCurrentLink = new StringBuilder();
+			mLastWasSpace = false;
 			
 			foreach (char c in mText)
 			{
 				ProcessChar(g,c);
 			}
 
+			if (mState == State.OpeningLink)
+				mCurrentWord.Append('[');
+
 			PushCurrent(g);
 		}
 
 		void ProcessChar(Graphics g,char c)
 		{ 
+			// a single '[' is plain text
+			if (mState == State.OpeningLink && c != '[')
+			{
+				mState = State.RegularText;
+				mCurrentWord.Append('[');
+			}
+
 			switch (c)
 			{
 

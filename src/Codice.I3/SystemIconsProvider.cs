@@ -126,6 +126,9 @@ namespace Codice.I3
             }
             catch
             {
+                if (shfi.hIcon != IntPtr.Zero)
+                    DestroyIcon(shfi.hIcon);
+
                 // it happens for exotic files: return
                 // the default folder or file icon
                 return isDirectory ?
@@ -143,7 +146,10 @@ namespace Codice.I3
             DeleteObject(info.hbmMask);
 
             if(Image.GetPixelFormatSize(bmp.PixelFormat)<32)
+            {
+                bmp.Dispose();
                 return ico.ToBitmap();
+            }
 
             BitmapData bmpData;
             Rectangle r = new Rectangle(0, 0, bmp.Width, bmp.Height);
@@ -179,13 +185,22 @@ namespace Codice.I3
 
             bmp.UnlockBits(bmpData);
 
-            if (bHasAlpha)
+            try
             {
-                return new Bitmap(a);
+                if (bHasAlpha)
+                {
+                    return new Bitmap(a);
+                }
+                else
+                {
+                    using (Bitmap iconBitmap = ico.ToBitmap())
+                        return new Bitmap(iconBitmap);
+                }
             }
-            else
+            finally
             {
-                return new Bitmap(ico.ToBitmap());
+                a.Dispose();
+                bmp.Dispose();
             }
         }
 

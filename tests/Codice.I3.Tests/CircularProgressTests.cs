@@ -116,6 +116,10 @@ namespace Codice.I3.Tests
 
                 progress.CurrentSegmentCaption = "Configure";
                 Assert.Equal("Configure", caption.Text);
+                progress.CurrentSegmentIndex = 0;
+                progress.CurrentSegmentIndex = 1;
+                Assert.Equal("Configure", progress.CurrentSegmentCaption);
+                Assert.Equal("Configure", caption.Text);
 
                 // running, before Finish: the outer and inner arcs reach the screen
                 using (Form form = ButtonTests.Show(progress, new Rectangle(0, 0, 200, 200)))
@@ -134,6 +138,12 @@ namespace Codice.I3.Tests
                 Assert.Equal(Color.Green.ToArgb(), finish.LinearColors[0].ToArgb());
                 Assert.Same(finish, ((BaseDrawingLayer)progress.Layers[2]).Brush);
 
+                using (Bitmap bmp = new Bitmap(200, 200))
+                    progress.DrawToBitmap(bmp, new Rectangle(0, 0, 200, 200));
+
+                // no segments: nothing to draw but the rest
+                progress.Segments = null;
+                progress.Finish(Color.Green, Color.DarkGreen);
                 using (Bitmap bmp = new Bitmap(200, 200))
                     progress.DrawToBitmap(bmp, new Rectangle(0, 0, 200, 200));
             }
@@ -170,6 +180,11 @@ namespace Codice.I3.Tests
             layer.SegmentOffsetAngle = 20;
             Assert.True(layer.Shape.IsVisible(163, 37));
             Assert.False(layer.Shape.IsVisible(195, 92));
+
+            // an offset wider than the first segment leaves it empty, not drawn backwards
+            layer.SegmentOffsetAngle = 100;
+            Assert.False(layer.Shape.IsVisible(92, 10));
+            layer.SegmentOffsetAngle = 20;
 
             layer.InnerRadius = 95;
             Assert.False(layer.Shape.IsVisible(163, 37));

@@ -92,6 +92,7 @@ namespace Codice.I3.Tests
         {
             System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
             string title = null;
+            Form shown = null;
             DialogResult result = ShowAndAnswer(
                 () => I3MessageBox.ShowTip("Merge.Tip", "Merges are kept", "Merging",
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2),
@@ -103,6 +104,7 @@ namespace Codice.I3.Tests
                         seen.Add(button.Text);
                     seen.Add(((CheckBox)Find(form, typeof(CheckBox))[0]).Text);
                     title = form.Text;
+                    shown = form;
                     Assert.Same(Button(form, "No"), form.AcceptButton);
                     Assert.Same(Button(form, "No"), form.CancelButton);
                     ((CheckBox)Find(form, typeof(CheckBox))[0]).Checked = true;
@@ -117,6 +119,7 @@ namespace Codice.I3.Tests
             Assert.Contains("Don't show this message again", seen);
             // the product name goes to the window title
             Assert.NotEmpty(title);
+            Assert.True(shown.IsDisposed);
 
             string tips = UserConfigFolder.GetConfigFile("tips");
             Assert.StartsWith(mConfigHome, tips);
@@ -151,6 +154,7 @@ namespace Codice.I3.Tests
         {
             System.Collections.Generic.List<string> captions = new System.Collections.Generic.List<string>();
             string title = null;
+            Form shown = null;
             DialogResult result = ShowAndAnswer(
                 () => I3MessageBox.ShowTip("other.tip", "Text", "", MessageBoxButtons.OKCancel, MessageBoxIcon.None),
                 form =>
@@ -158,6 +162,7 @@ namespace Codice.I3.Tests
                     foreach (Label label in Find(form, typeof(Label)))
                         captions.Add(label.Text);
                     title = form.Text;
+                    shown = form;
                     Button(form, "Cancel").PerformClick();
                 });
 
@@ -229,11 +234,13 @@ namespace Codice.I3.Tests
             Assert.False(showAgain);
 
             showAgain = true;
+            Form shown = null;
             ShowAndAnswer(
                 () => I3MessageBox.ShowWithAgainQuestion("Text", "Caption", MessageBoxButtons.OK,
                     MessageBoxIcon.Asterisk, ref showAgain),
-                form => Button(form, "Ok").PerformClick());
+                form => { shown = form; Button(form, "Ok").PerformClick(); });
             Assert.True(showAgain);
+            Assert.True(shown.IsDisposed);
         }
 
         [Fact]

@@ -85,6 +85,14 @@ namespace Codice.I3.Tests
                     if (sample.GetObjectAt(x, y) != null && !sampleLinks.Contains(sample.GetObjectAt(x, y)))
                         sampleLinks.Add(sample.GetObjectAt(x, y));
             Assert.Equal(new object[] { "link1" }, sampleLinks.ToArray());
+
+            // a text left in an unclosed link starts the next one afresh; a lone '[' is plain text
+            wiki.Text = "See [[docs|the docs";
+            Render(wiki, wide).Dispose();
+            wiki.Text = "a [ b [";
+            using (Bitmap wikiBmp = Render(wiki, wide))
+            using (Bitmap htmlBmp = Render(new I3HtmlTextRenderer("a [ b [", Font), wide))
+                Assert.True(SamePixels(wikiBmp, htmlBmp));
         }
 
         [Fact]

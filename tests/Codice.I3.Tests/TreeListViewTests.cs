@@ -62,7 +62,7 @@ namespace Codice.I3.Tests
             TestTreeListView view = new TestTreeListView();
             TextNodeLayoutField name = new TextNodeLayoutField(4, 2, 100, null, null, null, "Name", null);
             ArrayList clicks = new ArrayList();
-            LinkNodeLayoutField link = new LinkNodeLayoutField(150, 2, 0, "open", null, Brushes.Blue,
+            LinkNodeLayoutField link = new LinkNodeLayoutField(150, 2, 20, "open", null, Brushes.Blue,
                 (field, node) => clicks.Add(new object[] { field, node }));
             Bitmap red = ButtonTests.Solid(Color.Red);
             view.NodeLayout.Add(name);
@@ -83,6 +83,7 @@ namespace Codice.I3.Tests
                 Assert.Equal(new Point(4, 2), firstName.Location);
                 Assert.True(nodeHeight >= firstName.Height + 2);
                 Assert.Equal(new Point(150, 2 + nodeHeight), secondLink.Location);
+                Assert.Equal(20, secondLink.Width);
                 Assert.Equal(4, view.activeRects.Count);
 
                 using (Bitmap bmp = new Bitmap(300, 200))
@@ -140,15 +141,22 @@ namespace Codice.I3.Tests
             Assert.Same(name, columns[0]);
             Assert.Same(size, columns[1]);
             Assert.Equal(0, name.Index);
+            Assert.Equal(1, size.Index);
             Assert.Equal(90, columns[5].Width);
             Assert.Equal(3, columns.Count);
 
             name.DataPropertyName = "Name";
+            name.Visible = false;
+            name.ScaleStyle = ColumnScaleStyle.Spring;
+            name.Image = ButtonTests.Solid(Color.Red);
             ToggleColumnHeader clone = (ToggleColumnHeader)name.Clone();
             Assert.Equal("Name", clone.Text);
             Assert.Equal(120, clone.Width);
             Assert.Equal(HorizontalAlignment.Right, clone.TextAlign);
-            Assert.Null(clone.DataPropertyName);
+            Assert.Equal("Name", clone.DataPropertyName);
+            Assert.False(clone.Visible);
+            Assert.Equal(ColumnScaleStyle.Spring, clone.ScaleStyle);
+            Assert.Same(name.Image, clone.Image);
         }
 
         [Fact]

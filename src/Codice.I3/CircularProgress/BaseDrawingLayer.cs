@@ -126,6 +126,8 @@ namespace Codice.I3.CircularProgress
 
         protected override void BuildPath()
         {
+            if (Shape != null)
+                Shape.Dispose();
             Shape = new GraphicsPath();
 
             int progress = Math.Min(mProgress + mProgressOffset, 1000);

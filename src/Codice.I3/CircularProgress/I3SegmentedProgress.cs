@@ -113,6 +113,7 @@ namespace Codice.I3.CircularProgress
                 if (mCurrentProgressSegment == null)
                     return;
 
+                mCurrentProgressSegment.Caption = value;
                 mCaptionLayer.Text = value;
                 base.Invalidate();
             }
@@ -256,8 +257,11 @@ namespace Codice.I3.CircularProgress
             mForegroundLayer = GetOuterLayer(mSegments);
             mBackgroundLayer = GetOuterLayer(CreateBackgroundSegments(mSegments));
 
-            mBackgroundLayer.Brush =  mBackgroundBrush;
-            mBackgroundLayer.InnerRadius = mBackgroundLayer.OuterRadius - 10;
+            if (mBackgroundLayer != null)
+            {
+                mBackgroundLayer.Brush =  mBackgroundBrush;
+                mBackgroundLayer.InnerRadius = mBackgroundLayer.OuterRadius - 10;
+            }
 
             CreateInnerLayer();
             CreateCaptionLayers();
@@ -297,7 +301,8 @@ namespace Codice.I3.CircularProgress
 			  90 );
 
 			mInnerLayer.Brush = mFinishBrush;
-            mForegroundLayer.Brush = mFinishBrush;
+            if (mForegroundLayer != null)
+                mForegroundLayer.Brush = mFinishBrush;
 			
 			Invalidate( );
 		}

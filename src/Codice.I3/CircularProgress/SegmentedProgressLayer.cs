@@ -126,13 +126,12 @@ namespace Codice.I3.CircularProgress
             float segmentAngleLength = ((float)(s.RelativeLength * 360) / mTotalLength);
 
             float displayableAngleLength = segmentAngleLength - mSegmentOffsetAngle;
+            if (displayableAngleLength < 0)
+                displayableAngleLength = 0;
             float progressAngle = s.Progress * displayableAngleLength / 1000;
 
             if (s is ProgressSpacingSegment == false)
             {
-                if (displayableAngleLength < 0)
-                    displayableAngleLength = 0;
-
                 Rectangle outerBounds = new Rectangle(-mOuterRadius, -mOuterRadius, mOuterRadius * 2, mOuterRadius * 2);
 
                 Rectangle innerBounds = outerBounds;
@@ -151,6 +150,8 @@ namespace Codice.I3.CircularProgress
                 path.Transform(m);
 
                 Shape.AddPath(path, false);
+                path.Dispose();
+                m.Dispose();
             }
 
             return segmentAngleLength;
@@ -166,6 +167,8 @@ namespace Codice.I3.CircularProgress
 
             UpdateTotalLength();
 
+            if (Shape != null)
+                Shape.Dispose();
             Shape = new GraphicsPath();
 
             float startingAngle = -90;

@@ -262,6 +262,10 @@ namespace Codice.I3.Tree
 			obj.Text = this.text;
 			obj.TextAlign = this.textAlign;
 			obj.Width = this.width;
+			obj.DataPropertyName = this.dataPropertyName;
+			obj.Visible = this.visible;
+			obj.ScaleStyle = this.scaleStyle;
+			obj.Image = this.image;
 			return obj;
 		}
 		public override string ToString()
@@ -363,7 +367,7 @@ namespace Codice.I3.Tree
 				for (int i = 0; i < items.Length; i++)
 				{
 					items[i].WidthResized += new EventHandler(OnWidthResized);
-					base.List.Add(items[i]);
+					items[i].Index = base.List.Add(items[i]);
 				}
 			}
 		}

@@ -468,7 +468,8 @@ namespace Codice.I3.Tree
 				if (mLineWidth != value)
 				{
 					mLineWidth	= value;
-					mLinePen	= new Pen(mLinePen.Color, mLineWidth);
+					mLinePen.Dispose();
+					mLinePen	= new Pen(mLineColor, mLineWidth);
 				}
 			}
 		}
@@ -669,7 +670,7 @@ namespace Codice.I3.Tree
 	/// </summary>
 	public class LinkNodeLayoutField : TextNodeLayoutField
 	{
-		public LinkNodeLayoutField(int x, int y, int width, string text, Font textFont, Brush textBrush) : base(x, y, 0, text, textFont, "", "", null, textBrush)
+		public LinkNodeLayoutField(int x, int y, int width, string text, Font textFont, Brush textBrush) : base(x, y, width, text, textFont, "", "", null, textBrush)
 		{
 		}
 
