@@ -124,12 +124,6 @@ namespace Codice.I3
 				default :
 					if (mState == State.LinkContent)
 						mCurrentLink.Append(c);
-					else if (mState == State.OpeningLink)
-					{
-						mState = State.RegularText;
-						mCurrentWord.Append('[');
-						mCurrentWord.Append(c);
-					}
 					else
 						mCurrentWord.Append(c);
 
